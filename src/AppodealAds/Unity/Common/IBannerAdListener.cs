@@ -1,0 +1,13 @@
+/*
+ * Callbacks for banner ad loading, load failure, display and clicks.
+ */
+namespace AppodealAds.Unity.Common
+{
+    public interface IBannerAdListener
+    {
+        void onBannerLoaded(bool isPrecache);
+        void onBannerFailedToLoad();
+        void onBannerShown();
+        void onBannerClicked();
+    }
+}

@@ -1,0 +1,14 @@
+/*
+ * Callbacks for non-skippable video ad loading, load failure, display, finishing and closing.
+ */
+namespace AppodealAds.Unity.Common
+{
+    public interface INonSkippableVideoAdListener
+    {
+        void onNonSkippableVideoLoaded();
+        void onNonSkippableVideoFailedToLoad();
+        void onNonSkippableVideoShown();
+        void onNonSkippableVideoFinished();
+        void onNonSkippableVideoClosed(bool finished);
+    }
+}

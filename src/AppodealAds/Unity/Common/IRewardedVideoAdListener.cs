@@ -1,0 +1,14 @@
+/*
+ * Callbacks for rewarded video ads; the finished callback passes a reward amount and name.
+ */
+namespace AppodealAds.Unity.Common
+{
+    public interface IRewardedVideoAdListener
+    {
+        void onRewardedVideoLoaded();
+        void onRewardedVideoFailedToLoad();
+        void onRewardedVideoShown();
+        void onRewardedVideoFinished(int amount, string name);
+        void onRewardedVideoClosed(bool finished);
+    }
+}

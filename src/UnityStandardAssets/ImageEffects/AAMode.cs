@@ -1,0 +1,10 @@
+/*
+ * Anti-aliasing methods an image effect can choose from.
+ */
+namespace UnityStandardAssets.ImageEffects
+{
+    public enum AAMode
+    {
+        FXAA2, FXAA3Console, FXAA1PresetA, FXAA1PresetB, NFAA, SSAA, DLAA
+    }
+}

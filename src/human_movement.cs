@@ -1,0 +1,6 @@
+using UnityEngine;
+
+
+public class human_movement : MonoBehaviour {
+
+}
