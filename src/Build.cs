@@ -1,10 +1,8 @@
 /*
- * Defines piece kinds and a component holding a piece's prefab, preview prefab, rotation step and
- * layer.
+ * A component holding a building piece's prefab, preview prefab, rotation step, layer and kind
+ * (BuildType, declared in BuildType.cs).
  */
 using UnityEngine;
-
-public enum BuildType { wall, floor, ceiling };
 
 [System.Serializable]
 public class Build : MonoBehaviour

@@ -1,0 +1,51 @@
+// Shared test helpers: a clean engine per test, objects built by name, clicks, and scene hooks.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+static class Kit
+{
+	static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+	static Kit() { SceneManager.sceneLoaded += (s, m) => { if (scenes.TryGetValue(s.name, out Action a)) a(); }; }
+
+	/// <summary>Engine.Reset, a fixed random seed and no scene builders.</summary>
+	public static void Reset()
+	{
+		Engine.Reset();
+		UnityEngine.Random.InitState(1);
+		scenes.Clear();
+	}
+
+	/// <summary>Builds a scene's objects whenever the game loads it.</summary>
+	public static void OnScene(string name, Action build) { scenes[name] = build; }
+
+	/// <summary>A named object, optionally under a parent, with the given components.</summary>
+	public static GameObject Obj(string name, GameObject parent = null, params Type[] types)
+	{
+		var g = new GameObject(name, types);
+		if (parent != null) g.transform.SetParent(parent.transform, false);
+		return g;
+	}
+
+	public static Text Text(string name, GameObject parent = null) => Obj(name, parent, typeof(RectTransform), typeof(Text)).GetComponent<Text>();
+	public static Image Image(string name, GameObject parent = null) => Obj(name, parent, typeof(RectTransform), typeof(Image)).GetComponent<Image>();
+	public static string Read(string name) => GameObject.Find(name).GetComponent<Text>().text;
+
+	/// <summary>Selects the clicked button, by name, before its handler runs.</summary>
+	public static void Click(string buttonName)
+	{
+		EventSystem.current.SetSelectedGameObject(GameObject.Find(buttonName) ?? new GameObject(buttonName));
+	}
+
+	public static AudioSource Sound(GameObject g, float seconds = 1)
+	{
+		var a = g.AddComponent<AudioSource>();
+		a.clip = AudioClip.Create(g.name, (int)(seconds * 1000), 1, 1000, false);
+		return a;
+	}
+}
