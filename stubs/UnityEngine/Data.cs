@@ -89,8 +89,13 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
-		/// <summary>Host-facing: registers an asset (a prefab, a clip) under its Resources path.</summary>
-		public static void Register(string path, Object asset) { assets[path] = asset; }
+		/// <summary>Host-facing: registers an asset under its Resources path; a prefab leaves the scene.</summary>
+		public static void Register(string path, Object asset)
+		{
+			assets[path] = asset;
+			if (asset is GameObject g) Engine.objects.RemoveAll(o => o.transform.root == g.transform);
+		}
+		internal static void Clear() { assets.Clear(); }
 		public static Object Load(string path) => Load(path, typeof(Object));
 		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 		public static Object Load(string path, Type type)

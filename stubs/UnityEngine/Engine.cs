@@ -24,6 +24,7 @@ namespace UnityEngine
 			objects.Clear(); pendingDestroy.Clear(); coroutines.Clear(); touching.Clear();
 			pendingScene = null;
 			PlayerPrefs.DeleteAll();
+			Resources.Clear();
 			Input.Reset();
 			Time.time = 0; Time.deltaTimeRaw = 0.02f; Time.timeScale = 1;
 			Application.loadedLevelName = "";

@@ -115,7 +115,7 @@ namespace UnityEngine
 				.SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList())
 			{
 				Bounds b = c.bounds;
-				if (b.Contains(origin) || !Enter(b, origin, dir, out float d) || d > best) continue;
+				if (b.Contains(origin) || !Enter(b, origin, dir, out float d) || d > best || found && d == best) continue;
 				best = d; found = true;
 				hit = new RaycastHit { point = origin + dir * d, distance = d, collider = c };
 			}
