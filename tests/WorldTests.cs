@@ -79,4 +79,54 @@ public class WorldTests
 		Assert.Contains(spawned, g => g.tag == "decor");
 		Assert.All(spawned, g => Assert.Equal(0.5f, g.transform.position.y, 3));
 	}
+
+	static levels Lake()
+	{
+		World();
+		Global.Lake = 0;
+		var player = GameObject.Find("Player");
+		player.AddComponent<Player>().enabled = false;
+		player.GetComponent<Player>().btn_build_sub = Kit.Obj("btn_build_sub");
+		player.GetComponent<Player>().btn_build_sub.SetActive(false);
+		var bt = Kit.Obj("ui", null, typeof(btn_main), typeof(MsgSys)).GetComponent<btn_main>();
+		bt.enabled = bt.GetComponent<MsgSys>().enabled = false;
+		bt.pan_fishing = Kit.Obj("pan_fishing");
+		bt.pan_fishing.SetActive(false);
+		for (int i = 1; i <= 6; i++) Kit.Image("Death" + i);
+		return Kit.Obj("levels", null, typeof(levels)).GetComponent<levels>();
+	}
+
+	[Fact]
+	public void AutoTuneSetsGraphicsOnceFromFrameRatesAndReloads()
+	{
+		Kit.Reset();
+		Lake();
+		var hud = Kit.Obj("fps", null, typeof(HUDFPS));
+		Engine.Step(200);
+		Assert.Equal(0, Global.GRAF1);
+		var rabbit = Kit.Obj("rabbit");
+		rabbit.tag = "Enemy";
+		Engine.Step(60);
+		Assert.Equal(4, Global.GRAF1);
+		Assert.Equal(1, PlayerPrefs.GetInt("isgraf0"));
+		Assert.False(rabbit);
+		Assert.InRange(Object.FindObjectOfType<levels>().playtime, 5f, 5.1f);
+
+		Global.GRAF1 = 2;
+		Object.Destroy(hud);
+		Kit.Obj("fps", null, typeof(HUDFPS));
+		Engine.Step(400);
+		Assert.Equal(2, Global.GRAF1);
+	}
+
+	[Fact]
+	public void AutoTuneAtLowFrameRatesSetsTheLowestGraphics()
+	{
+		Kit.Reset();
+		Lake();
+		Kit.Obj("fps", null, typeof(HUDFPS));
+		Time.deltaTime = 0.1f;
+		Engine.Step(60);
+		Assert.Equal(1, Global.GRAF1);
+	}
 }
