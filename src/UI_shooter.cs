@@ -69,7 +69,7 @@ public class UI_shooter : MonoBehaviour
     {
         // Four game mode slots, all starting at game_type.no.
         gt = new game_type[4];
-        admob = new AdmobUIManagerNEW();
+        admob = FindObjectOfType<AdmobUIManagerNEW>();
         mans = new List<Mans>();
         mtest.ui = this;
         disp = dis.single;
