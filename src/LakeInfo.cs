@@ -21,6 +21,7 @@ public class LakeInfo : MonoBehaviour {
 	}
 
 	public void LoadLakeInfo(int num) {
+		n = num;
 		
 		ttl.GetComponent<Text>().text = L.w[Global.LANGUAGE,21,num*4+1];
 		weight.GetComponent<Text>().text = L.w[Global.LANGUAGE,21,num*4+2];

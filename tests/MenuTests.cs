@@ -199,6 +199,8 @@ public class MenuTests
 		Assert.StartsWith("Самая большая группа", Kit.Read("desc"));
 		Assert.Equal("Здесь вы можете поймать солнечников и красноперок.", Kit.Read("desc2"));
 		Assert.Equal("img_lakes/clean/4", G("img").GetComponent<Image>().sprite.name);
+		li.btnNext();
+		Assert.Equal("Река Амур", Kit.Read("ttl"));
 
 		Kit.Click("btnLakeInf0");
 		B.btnLakeInfoShow();
