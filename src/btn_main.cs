@@ -93,7 +93,7 @@ public class btn_main : MonoBehaviour {
     {
         if (Application.loadedLevelName != "menu")
         {
-            if (Global.SECOND_GUN == 1 && gun1.activeSelf && !gun2.activeSelf && !btn_2gun.activeSelf)
+            if (Global.SECOND_GUN == 1 && gun1.activeSelf && !gun2.activeSelf)
             {
                 btn_2gun.SetActive(true);
             }
