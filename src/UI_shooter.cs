@@ -207,8 +207,7 @@ public class UI_shooter : MonoBehaviour
         result_wnd.SetActive(true);
         L.w = GameObject.FindObjectOfType<lng>().L.w;
         
-        // i starts at the first contestant entry of section 12 and is not reset between
-        // contestants, so each name search resumes where the previous one stopped.
+        // i restarts at the first contestant entry of section 12 for each contestant.
         int i = 3;
         mans = new List<Mans>();
         foreach (GameObject o in GameObject.FindGameObjectsWithTag("man"))
@@ -217,7 +216,7 @@ public class UI_shooter : MonoBehaviour
             ch = o.GetComponent<UnityStandardAssets.Characters.ThirdPerson.man_fishing>().manname;
             // Advances i until the entry equals the contestant's name or i reaches 13; a name not
             // found ends at 13, the index of the player's own name entry.
-            for (; ch != L.w[Global.LANGUAGE, 12, i] && i < 13; i++) ;
+            for (i = 3; ch != L.w[Global.LANGUAGE, 12, i] && i < 13; i++) ;
             // Totals accumulate across contests in PlayerPrefs under keys suffixed with slot i,
             // e.g. fishmass5 and total_fishcnt5.
             PlayerPrefs.SetInt("fishmass" + i, PlayerPrefs.GetInt("fishmass" + i) + o.GetComponent<UnityStandardAssets.Characters.ThirdPerson.man_fishing>().fishmass);
@@ -302,6 +301,8 @@ public class UI_shooter : MonoBehaviour
     }
     public void ShowCongMsg(string txt)
     {
+        wndCongMsg.SetActive(true);
+        wndCongMsg.GetComponentInChildren<Text>().text = txt;
     }
     public bool isWndActive()
     {
