@@ -35,9 +35,9 @@ public class depth : MonoBehaviour
         if (Global.LANGUAGE == 2)
         {
             // With LANGUAGE 2, the value is shown in feet and rounded up, so 2.5 m becomes 8.2,
-            // which is shown as "9 ft.".
-            curr_depth = Mathf.Ceil(curr_depth * 3.28f);
-            GameObject.Find("depth_txt").GetComponent<Text>().text = curr_depth + " ft.";
+            // which is shown as "9 ft."; curr_depth stays in metres, as the fish depths are.
+            GameObject.Find("depth_txt").GetComponent<Text>().text = Mathf.Ceil(curr_depth * 3.28f) + " ft.";
+            curr_depth = Mathf.Ceil(curr_depth);
         }
         else
         {

@@ -44,11 +44,11 @@ namespace UnityEngine
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 		/// <summary>Host-facing: the touches on the screen.</summary>
 		public static void SetTouches(params Touch[] now) { touches = now; }
-		/// <summary>Host-facing: the accelerometer reading, also given as one event of a frame.</summary>
-		public static void SetAcceleration(Vector3 a)
+		/// <summary>Host-facing: the accelerometer readings of a frame, oldest first (one or more); the last is the current one.</summary>
+		public static void SetAcceleration(params Vector3[] a)
 		{
-			acceleration = a;
-			accelerationEvents = new[] { new AccelerationEvent { acceleration = a, deltaTime = Time.deltaTime } };
+			acceleration = a[a.Length - 1];
+			accelerationEvents = System.Array.ConvertAll(a, v => new AccelerationEvent { acceleration = v, deltaTime = Time.deltaTime / a.Length });
 		}
 
 		internal static void EndFrame() { down.Clear(); }
