@@ -117,6 +117,7 @@ public class options : MonoBehaviour {
 
 		Global.LANGUAGE = pref_lang;
 		Global.SFX = pref_Snd;
+		PlayerPrefs.SetInt("Snd", pref_Snd);
 		
 
 		if(Global.GRAF1 != pref_graf)

@@ -3,7 +3,7 @@
  * here: cache makes an interstitial loaded at once, show reports a loaded interstitial shown to
  * the interstitial listener and clears it, permission requests answer granted (0), and settings
  * are stored with no effect. Only the members the game calls. State is static and lasts for the
- * whole run.
+ * whole run; tests clear it with Reset.
  */
 using System.Collections.Generic;
 using AppodealAds.Unity.Common;
@@ -24,6 +24,9 @@ namespace AppodealAds.Unity.Api
 		static bool interstitialLoaded;
 
 		static void Store(string name, object value) { settings[name] = value; }
+
+		/// <summary>Forgets settings, listeners and the loaded interstitial; called by tests only.</summary>
+		public static void Reset() { settings.Clear(); interstitialListener = null; bannerListener = null; rewardedVideoListener = null; interstitialLoaded = false; }
 
 		public static void initialize(string appKey, int adTypes) { Store("appKey", appKey); Store("adTypes", adTypes); }
 		public static void setLogLevel(LogLevel level) { Store("logLevel", level); }
