@@ -13,10 +13,11 @@ static class Kit
 	static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 	static Kit() { SceneManager.sceneLoaded += (s, m) => { if (scenes.TryGetValue(s.name, out Action a)) a(); }; }
 
-	/// <summary>Engine.Reset, a fixed random seed and no scene builders.</summary>
+	/// <summary>Engine.Reset, the ad SDK stand-in cleared, a fixed random seed and no scene builders.</summary>
 	public static void Reset()
 	{
 		Engine.Reset();
+		AppodealAds.Unity.Api.Appodeal.Reset();
 		UnityEngine.Random.InitState(1);
 		scenes.Clear();
 	}

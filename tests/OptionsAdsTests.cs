@@ -116,7 +116,6 @@ public class OptionsAdsTests
 			EndDate(d);
 			Assert.Equal(past, o.CheckAds());
 			Kit.Reset();
-			Appodeal.Reset();
 			EndDate(d);
 			Ads();
 			Assert.Equal(past ? 1 : 0, Global.ads);
@@ -137,7 +136,6 @@ public class OptionsAdsTests
 	public void AdsShownAfterStoredTimeThenFallbackLeads()
 	{
 		Kit.Reset();
-		Appodeal.Reset();
 		var a = Ads();
 		Assert.Equal((31f, 3f, 2017f), (PlayerPrefs.GetFloat("noads_day"), PlayerPrefs.GetFloat("noads_month"), PlayerPrefs.GetFloat("noads_year")));
 		Assert.Equal(1, Global.ads);
