@@ -36,9 +36,11 @@ public class shop : MonoBehaviour {
 		dd			=	float.Parse(System.DateTime.Now.ToString("dd"));
 		if(PlayerPrefs.GetFloat("noads_year")>yy){
 			yy	=	PlayerPrefs.GetFloat("noads_year");
+			mm	=	0;
 		}
 		if(PlayerPrefs.GetFloat("noads_year")==yy && PlayerPrefs.GetFloat("noads_month")>mm){
 			mm	=	PlayerPrefs.GetFloat("noads_month");
+			dd	=	0;
 		}
 		if(PlayerPrefs.GetFloat("noads_year")==yy && PlayerPrefs.GetFloat("noads_month")==mm && PlayerPrefs.GetFloat("noads_day")>dd){
 			dd	=	PlayerPrefs.GetFloat("noads_day");
