@@ -58,11 +58,11 @@ public static class Global
     {
         set
         {
-            PlayerPrefs.SetInt("GOLD_PURCHAISING", value);
+            PlayerPrefs.SetInt("OPEN_LEVELS", value);
         }
         get
         {
-            return PlayerPrefs.GetInt("GOLD_PURCHAISING");
+            return PlayerPrefs.GetInt("OPEN_LEVELS");
         }
     }
 

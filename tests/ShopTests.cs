@@ -128,4 +128,16 @@ public class ShopTests
 		Pay("prod2");
 		Assert.Equal(new float[] { y + 1, 5, 5 }, AdFree());
 	}
+
+	[Fact]
+	public void PaidLevelsAndRifleAreOwnedApart()
+	{
+		Kit.Reset();
+		shop s = Menu();
+		Pay("prod3");
+		Assert.Equal((7, 0), (Global.AllowLevel, Global.SECOND_GUN));
+		s.ShowShop();
+		Assert.True(On("btn_prod_1"));
+		Assert.False(On("btn_prod_3"));
+	}
 }
