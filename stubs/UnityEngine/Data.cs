@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static bool HasKey(string key) => prefs.ContainsKey(key);
 		public static void DeleteAll() { prefs.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Time
@@ -63,21 +62,12 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal readonly float seconds;
-		internal float until;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
 	}
 
 	public class Sprite : Object { }
-	public class Texture : Object { }
 	public class Material : Object { }
 	public class AudioClip : Object
 	{
@@ -123,8 +113,6 @@ namespace UnityEngine.SceneManagement
 	{
 		/// <summary>Raised after a scene load: the host builds that scene's objects.</summary>
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
-		public static void LoadScene(string name) { Application.LoadLevel(name); }
-		public static Scene GetActiveScene() => new Scene { name = Application.loadedLevelName };
 		internal static void RaiseLoaded(string name) { sceneLoaded?.Invoke(new Scene { name = name }, LoadSceneMode.Single); }
 	}
 }

@@ -134,7 +134,6 @@ namespace UnityEngine
 		static void Resume(Coroutine c)
 		{
 			if (!coroutines.Contains(c)) return;
-			if (c.waitingFor is WaitForSeconds w && Time.time + 1e-4f < w.until) return;
 			if (c.waitingFor is AsyncOperation a && !a.isDone) return;
 			if (c.waitingFor is Coroutine k && !k.done) return;
 			c.waitingFor = null;
@@ -144,7 +143,6 @@ namespace UnityEngine
 				if (!e.MoveNext()) { c.stack.Pop(); continue; }
 				object y = e.Current;
 				if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-				if (y is WaitForSeconds ws) ws.until = Time.time + ws.seconds;
 				c.waitingFor = y;
 				return;
 			}

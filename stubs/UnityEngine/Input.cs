@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public struct AccelerationEvent

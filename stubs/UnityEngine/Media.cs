@@ -25,7 +25,6 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() => clips.GetEnumerator();
 
 		public bool isPlaying { get { Advance(); return playing != null; } }
-		public bool Play() => clips.Count > 0 && Play(clips[0].name);
 		public bool Play(string name)
 		{
 			AnimationState s = this[name];
@@ -77,7 +76,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material;
 	}
 	public class MeshRenderer : Renderer { }
 
@@ -90,7 +88,6 @@ namespace UnityEngine
 
 	public class GUITexture : Behaviour
 	{
-		public Texture texture;
 		public Color color = Color.white;
 	}
 

@@ -42,7 +42,6 @@ namespace UnityEngine
 
 	public class CharacterController : CapsuleCollider
 	{
-		public bool isGrounded => true;
 		public void Move(Vector3 motion) { transform.position += motion; }
 	}
 

@@ -13,7 +13,6 @@ namespace UnityEngine.EventSystems
 		public static EventSystem current
 		{
 			get { if (_current == null) _current = new GameObject("EventSystem").AddComponent<EventSystem>(); return _current; }
-			set { _current = value; }
 		}
 		public GameObject currentSelectedGameObject { get; private set; }
 		public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
