@@ -49,7 +49,8 @@ public class MenuTests
 	}
 
 	static void Load(string scene) { Application.LoadLevel(scene); Engine.Step(2); }
-	static void NoAds() => PlayerPrefs.SetFloat("noads_year", 2100);
+	// The ad network has no interstitial ready, so no ad is due.
+	static void NoFill() => AppodealAds.Unity.Api.Appodeal.Reset();
 	// The stored earliest next-show minute is already past.
 	static void AdDue() => PlayerPrefs.SetInt("amin", -1);
 	static void Escape() { Input.SetKey(KeyCode.Escape, true); Engine.Step(); Input.SetKey(KeyCode.Escape, false); }
@@ -59,9 +60,9 @@ public class MenuTests
 	{
 		Kit.Reset();
 		Global.LANGUAGE = 2; Global.MONEY = 10; Global.AllowLevel = 1; Global.GTIME_HOUR = 5;
-		NoAds();
 		Kit.OnScene("menu", Menu);
 		Load("menu");
+		NoFill();
 		Assert.Equal("10", Kit.Read("money_txt"));
 
 		B.btnNewGame();
@@ -150,12 +151,12 @@ public class MenuTests
 	{
 		Kit.Reset();
 		Global.LANGUAGE = 2;
-		NoAds();
 		PlayerPrefs.SetString("manname3", "Aaron Smith"); PlayerPrefs.SetInt("total_fishcnt3", 4); PlayerPrefs.SetInt("fishmass3", 250);
 		PlayerPrefs.SetString("manname7", "Kenneth Brown"); PlayerPrefs.SetInt("total_fishcnt7", 1); PlayerPrefs.SetInt("fishmass7", 50);
 		PlayerPrefs.SetInt("total_fishcnt", 2); PlayerPrefs.SetInt("fishmass", 125);
 		Kit.OnScene("menu", Menu);
 		Load("menu");
+		NoFill();
 
 		B.btnRating();
 		Assert.Equal("1. Aaron Smith", Kit.Read("wnd1_txt"));
@@ -175,6 +176,7 @@ public class MenuTests
 		Assert.Equal(0, PlayerPrefs.GetInt("fishmass"));
 
 		Load("menu");
+		NoFill();
 		B.btnRating();
 		Assert.Equal("The rating is empty", Kit.Read("wnd0_txt"));
 		Assert.Equal("", Kit.Read("wnd1_txt"));
@@ -185,9 +187,9 @@ public class MenuTests
 	{
 		Kit.Reset();
 		Global.LANGUAGE = 1;
-		NoAds();
 		Kit.OnScene("menu", Menu);
 		Load("menu");
+		NoFill();
 		var li = Object.FindObjectOfType<LakeInfo>();
 
 		Kit.Click("btnLakeInf3");
