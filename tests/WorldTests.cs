@@ -129,4 +129,32 @@ public class WorldTests
 		Engine.Step(60);
 		Assert.Equal(1, Global.GRAF1);
 	}
+
+	[Fact]
+	public void NewGraphicsChosenInALakeResetsAndReloadsTheLevel()
+	{
+		Kit.Reset();
+		Global.GRAF1 = 2;
+		levels lev = Lake();
+		Kit.Obj("lng", null, typeof(lng));
+		Kit.Obj("UI", null, typeof(UI_shooter)).GetComponent<UI_shooter>().wndMainMenu = Kit.Obj("wndMainMenu");
+		Kit.Sound(Kit.Obj("click5"));
+		var o = Kit.Obj("options", null, typeof(options)).GetComponent<options>();
+		o.wndOptions = Kit.Obj("wndOptions");
+		o.graf1 = o.diff1 = o.bLng = o.bSound = o.bHelp = o.bAds = Kit.Image("art").gameObject;
+		Engine.Step(50);
+		var rabbit = Kit.Obj("rabbit");
+		rabbit.tag = "Enemy";
+
+		o.onOptionsShow();
+		o.onOptionsSubmit();
+		Assert.True(rabbit);
+		o.onOptionsShow();
+		Kit.Click("btnGraf_3");
+		o.onGraf();
+		o.onOptionsSubmit();
+		Assert.Equal(4, Global.GRAF1);
+		Assert.False(rabbit);
+		Assert.Equal(Time.time, lev.playtime);
+	}
 }
