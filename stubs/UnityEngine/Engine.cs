@@ -12,12 +12,12 @@ namespace UnityEngine
 	public static class Engine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
-		internal static readonly List<(Object obj, float at)> pendingDestroy = new List<(Object, float)>();
+		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static string pendingScene;
 		internal static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		/// <summary>Empties the scene, PlayerPrefs, input, time and the loaded level.</summary>
+		/// <summary>Empties the scene, the registered assets, PlayerPrefs, input, time and the loaded level.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject g in objects.ToList()) if (g.transform.parent == null) DestroyNow(g);
@@ -43,8 +43,8 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in Live()) if (b.started) Send(b, "Update");
 				foreach (Coroutine c in coroutines.ToList()) Resume(c);
 				foreach (MonoBehaviour b in Live()) if (b.started) Send(b, "OnGUI");
-				foreach (var d in pendingDestroy.ToList())
-					if (d.at <= Time.time + 1e-4f) { pendingDestroy.Remove(d); DestroyNow(d.obj); }
+				foreach (Object d in pendingDestroy.ToList()) DestroyNow(d);
+				pendingDestroy.Clear();
 				AsyncOperation.Advance();
 				if (pendingScene != null) LoadScene();
 				Input.EndFrame();
@@ -69,8 +69,7 @@ namespace UnityEngine
 			if (m == null) return;
 			try
 			{
-				object r = m.Invoke(c, args);
-				if (r is IEnumerator e) StartCoroutine((MonoBehaviour)c, e);
+				m.Invoke(c, args);
 			}
 			catch (TargetInvocationException ex)
 			{
@@ -135,7 +134,6 @@ namespace UnityEngine
 		{
 			if (!coroutines.Contains(c)) return;
 			if (c.waitingFor is AsyncOperation a && !a.isDone) return;
-			if (c.waitingFor is Coroutine k && !k.done) return;
 			c.waitingFor = null;
 			while (c.stack.Count > 0)
 			{
@@ -146,7 +144,6 @@ namespace UnityEngine
 				c.waitingFor = y;
 				return;
 			}
-			c.done = true;
 			coroutines.Remove(c);
 		}
 
