@@ -388,12 +388,12 @@ public void btnHook()
 }
 public void btnHookF()
 {
-	hook = System.Convert.ToInt32(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name.Substring(9, 1));
-	if (hook == 0) hook = 10;
 	if (Global.isPlaying && !isWalking && !isRodShow && !isAnimPlaying())
 	{
 		hooks.SetActive(false);
 		HideHook();
+		hook = System.Convert.ToInt32(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name.Substring(9, 1));
+		if (hook == 0) hook = 10;
 		InitNibbleCond();
 		ShowHook();        
 		switch (hook)
@@ -1036,11 +1036,11 @@ if(hook==3){powr=UnityEngine.Random.Range(0.8f, 1);}
             FishType = fishMass[i].GetComponent<fish>().FishType;
             T = gr*UnityEngine.Random.Range(5, 10+FishType);
             RodUpNeed = UnityEngine.Random.Range(4, 9+FishType);
-            deep1 = fishMass[i].GetComponent<fish>().minDepth / (deeem) * (deepmax - deepmin) + deepmin;
+            deep2 = deepmax - fishMass[i].GetComponent<fish>().minDepth / (deeem) * (deepmax - deepmin);
             if (fishMass[i].GetComponent<fish>().maxDepth > (deeem))
-                deep2 = UnityEngine.Random.Range(0.85f, 0.95f) * (deepmax - deepmin) + deepmin;
+                deep1 = deepmax - UnityEngine.Random.Range(0.85f, 0.95f) * (deepmax - deepmin);
             else
-                deep2 = fishMass[i].GetComponent<fish>().maxDepth / (deeem) * (deepmax - deepmin) + deepmin;
+                deep1 = deepmax - fishMass[i].GetComponent<fish>().maxDepth / (deeem) * (deepmax - deepmin);
         }
         if (Global.FishCnt < 6)
         {

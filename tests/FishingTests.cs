@@ -163,7 +163,9 @@ public class FishingTests
 		Assert.Equal("You caught a " + float.Parse((Global.MEAT * 2.2f).ToString("#.##")) + " lb. Pike", msg.text);
 		Assert.Contains("fish_cnt 1", log.ToString());
 		Assert.True(fishG.activeSelf);
-		Assert.Single(GameObject.FindGameObjectsWithTag("fishCopy"));
+		var copy = GameObject.FindGameObjectsWithTag("fishCopy").Single().transform;
+		Assert.True(copy.Find("g").gameObject.activeSelf && !copy.Find("leska").gameObject.activeSelf);
+		Assert.True(fishG.transform.parent.Find("leska").gameObject.activeSelf);
 
 		ml.ClearFish();
 		Engine.Step();
@@ -226,6 +228,12 @@ public class FishingTests
 		Kit.Click("btn_hook_0wobler");
 		ml.btnHookF();
 		Assert.True(G("hookw10").activeSelf);
+		Down(1);
+		Kit.Click("btn_hook_5");
+		ml.btnHookF(); // the line is down: corn stays off the hook
+		Engine.Step(60);
+		ml.btnReelUp();
+		Assert.True(G("hookw10").activeSelf && !G("hookkukur").activeSelf);
 		Assert.Equal(new[] { 5, 4, 4, 4 }, new[] { Global.MalekCnt, Global.MormishCnt, Global.OparishCnt, Global.KukuruzaCnt });
 	}
 
@@ -233,6 +241,7 @@ public class FishingTests
 	public void HintsForAnEmptyHookAndAWrongDepth()
 	{
 		Lake(2);
+		UnityEngine.Object.FindObjectOfType<fish>().minDepth = 2; // the pike keeps 2 m or more under the ice
 		AtHole();
 		Down(1);
 		Engine.Step(505);
@@ -244,6 +253,8 @@ public class FishingTests
 		Assert.NotEqual("Try to change the depth of gear.", msg.text);
 		Engine.Step(20);
 		Assert.Equal("Try to change the depth of gear.", msg.text);
+		Down(7); // about 4.3 m down
+		Assert.True(BiteWithin(150));
 	}
 
 	[Fact]

@@ -201,7 +201,7 @@ namespace UnityEngine
 			{
 				var k = (Component)c.MemberwiseCloneInternal();
 				k.go = g; k.awoken = k.started = false;
-				if (k is Transform t) { t.children.Clear(); t._parent = parent; parent?.children.Add(t); }
+				if (k is Transform t) { t.children = new List<Transform>(); t._parent = parent; parent?.children.Add(t); }
 				g.components.Add(k);
 				map[c] = k;
 			}

@@ -9,7 +9,7 @@ namespace UnityEngine
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform _parent;
-		internal readonly List<Transform> children = new List<Transform>();
+		internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
