@@ -283,6 +283,7 @@ public class btn_main : MonoBehaviour {
 			UnityEngine.Object.FindObjectOfType<FPSInputControllerMobile>().enabled = true;
 			Global.GTIME_SEC = 8f;
 			Global.GTIME_HOUR = 5f;
+			Global.isPlaying = true;
 		}
 	}
 

@@ -227,5 +227,6 @@ public class levels : MonoBehaviour {
 		if(bt.pan_fishing.activeSelf) bt.ShowFishing();
 		ui.ShowResultMsg();
 		FindObjectOfType<FPSInputControllerMobile>().enabled=false;
+		Global.isPlaying=false;
 	}
 }

@@ -14,7 +14,7 @@ public class LakeTests
 		Resources.Register("Prefabs/Enemy/RABBIT", Off("RABBIT"));
 		O("lng", typeof(lng));
 		var ui = O("UI", typeof(UI_shooter)).GetComponent<UI_shooter>();
-		ui.wndGamePlay = O("wndGamePlay"); ui.wnd0 = O("wnd0"); ui.result_wnd = Off("result_wnd");
+		ui.wndGamePlay = O("wndGamePlay"); ui.wnd0 = O("wnd0"); ui.result_wnd = Off("wndResultMsg");
 		foreach (string s in "time_v money_val wood_txt meat_txt ColdText1 ColdText2 ColdText3 wnd0_txt oText1 oText2".Split(' ')) Kit.Text(s);
 		for (int i = 1; i < 5; i++) foreach (string s in new[] { "", "1", "2" }) Kit.Text("wnd" + i + "_txt" + s);
 		foreach (string s in "Cold_handle1 Cold_handle2 Cold_handle3 fish_handler".Split(' ')) O(s, typeof(RectTransform));
@@ -56,6 +56,7 @@ public class LakeTests
 		Kit.Reset();
 		Global.GTIME_HOUR = 2; Global.FISH = 9; Global.MEAT = 4; Global.diff = 1; Global.MotilCnt = 70; Global.OparishCnt = 3;
 		var pl = Lake(Vector3.zero);
+		O("admob", typeof(AdmobUIManagerNEW)).GetComponent<AdmobUIManagerNEW>().enabled = false; // no ad is due
 		Engine.Step();
 		Assert.Equal(new Vector3(0, -1.7f, 0), pl.transform.position);
 		Assert.Equal(new Vector3(-72, -3.7f, -66), GameObject.Find("Plane").transform.position);
@@ -70,15 +71,24 @@ public class LakeTests
 		Engine.Step(60);
 		Assert.Equal("00:00", Kit.Read("time_v"));
 		Assert.Equal(3f, Global.POSX); Assert.Equal(4f, Global.POSZ);
-		Assert.False(On("result_wnd"));
+		Assert.False(On("wndResultMsg"));
 		Engine.Step(50);
-		Assert.True(On("result_wnd"));
+		Assert.True(On("wndResultMsg"));
 		Assert.Equal("You", Kit.Read("wnd1_txt"));
 		Assert.Equal(5, Global.MONEY);
 		Assert.Equal((0f, 59f), (Global.GTIME_HOUR, Global.GTIME_SEC));
 		Assert.False(pl.GetComponent<FPSInputControllerMobile>().enabled || On("gun1") || On("gun_pan"));
 		Engine.Step();
 		Assert.Equal(("00:59", "5", "2"), (Kit.Read("time_v"), Kit.Read("money_val"), Kit.Read("wood_txt")));
+		Engine.Step(70);
+		Assert.Equal(("00:59", 5), (Kit.Read("time_v"), Global.MONEY)); // play has ended: the prize is paid once
+
+		PlayerPrefs.SetInt("Snd", 1);
+		bt.btnGameOverContinue();
+		Engine.Step(60);
+		Assert.False(On("wndResultMsg"));
+		Assert.True(pl.GetComponent<FPSInputControllerMobile>().enabled);
+		Assert.Equal("05:06", Kit.Read("time_v")); // the clock runs again
 	}
 
 	[Fact]
@@ -92,7 +102,7 @@ public class LakeTests
 		Global.GTIME_HOUR = 0; Global.GTIME_SEC = 0;
 		Engine.Step(60);
 		Assert.Equal((0f, 3f), (Global.GTIME_HOUR, Global.GTIME_SEC));
-		Assert.False(On("result_wnd"));
+		Assert.False(On("wndResultMsg"));
 	}
 
 	[Theory]
