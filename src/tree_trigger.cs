@@ -59,9 +59,9 @@ private levels lv;
             {
                 msgS.isMsgShow[16] = false;
             }
-            // AllowLevel rises only when the current level equals it, so repeated arrivals raise
+            // AllowLevel rises only when the lake being played equals it, so repeated arrivals raise
             // it once.
-            if (Global.level == Global.AllowLevel)
+            if (Global.Lake == Global.AllowLevel)
             {
                 Global.AllowLevel++;
 			}
@@ -90,6 +90,7 @@ private levels lv;
 			{
 				cost=other.gameObject.GetComponent<decor>().tree_cost;
 				tree=other.gameObject;
+				if(cost>0) btn_hatchet2.SetActive(true);
 			}
 			catch
 			{

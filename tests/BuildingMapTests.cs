@@ -97,6 +97,7 @@ public class BuildingMapTests
 		Engine.Step(110);
 		Tree("tree1", 10);
 		Engine.Step();
+		Assert.True(tt.btn_hatchet2.activeSelf);
 		tt.btnGetTree();
 		Assert.False(bt.gun1.activeSelf);
 		Assert.True(tt.axe.activeSelf && cam.isPlaying);
@@ -115,7 +116,7 @@ public class BuildingMapTests
 		Engine.Step(110);
 		Assert.False(tt.axe.activeSelf);
 		Assert.Equal(245, Global.TREE);
-		tt.btn_hatchet2.SetActive(true);
+		Assert.True(tt.btn_hatchet2.activeSelf);
 		t2.transform.position = new Vector3(50, 0, 0);
 		Engine.Step();
 		Assert.False(tt.btn_hatchet2.activeSelf);
@@ -126,12 +127,13 @@ public class BuildingMapTests
 	public void ReachingHelicopterEndsPlayAndRaisesAllowLevelOnce()
 	{
 		Lake();
-		Global.AllowLevel = 1;
+		Global.Lake = Global.AllowLevel = 2;
+		Resources.Register("Prefabs/Enemy/FOX", Off("FOX"));
 		Engine.Step(110);
 		bt.ShowBuild();
 		var hel = At(Kit.Obj("hel", null, typeof(BoxCollider)));
 		Engine.Step();
-		Assert.Equal(2, Global.AllowLevel);
+		Assert.Equal(3, Global.AllowLevel);
 		Assert.False(Get<BuildManager>().enabled || pl.btn_build_sub.activeSelf || bt.gun1.activeSelf);
 		Assert.False(Get<FPSInputControllerMobile>().enabled);
 		Assert.False(Global.isPlaying);
@@ -141,7 +143,7 @@ public class BuildingMapTests
 		Engine.Step();
 		At(hel);
 		Engine.Step();
-		Assert.Equal(2, Global.AllowLevel);
+		Assert.Equal(3, Global.AllowLevel);
 	}
 
 	[Fact]
