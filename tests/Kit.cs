@@ -1,6 +1,7 @@
 // Shared test helpers: a clean engine per test, objects built by name, clicks, and scene hooks.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -41,6 +42,13 @@ static class Kit
 	public static void Click(string buttonName)
 	{
 		EventSystem.current.SetSelectedGameObject(GameObject.Find(buttonName) ?? new GameObject(buttonName));
+	}
+
+	/// <summary>Reports a purchase to the game as the store would; the billing stand-in itself never does.</summary>
+	public static void Paid(string productId)
+	{
+		var e = (Action<GooglePurchase>)typeof(GoogleIABManager).GetField("purchaseSucceededEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+		e?.Invoke(new GooglePurchase { productId = productId });
 	}
 
 	public static AudioSource Sound(GameObject g, float seconds = 1)

@@ -11,7 +11,6 @@ public class ShopTests
 	static bool On(string n) => GameObject.Find(n).GetComponent<Button>().interactable;
 	static AudioSource Snd(string n) => GameObject.Find(n).GetComponent<AudioSource>();
 	static void Buy(string button, Action handler) { Kit.Click(button); handler(); }
-	static void Pay(string p) => GoogleIABManager.PurchaseSucceeded(new GooglePurchase { productId = p });
 	static float[] AdFree() => new[] { PlayerPrefs.GetFloat("noads_year"), PlayerPrefs.GetFloat("noads_month"), PlayerPrefs.GetFloat("noads_day") };
 
 	// The menu scene with the shop: texts tagged shop, equipment and bait views with their img_car buttons.
@@ -114,7 +113,7 @@ public class ShopTests
 		Kit.Reset();
 		Menu();
 		DateTime n = DateTime.Now;
-		Pay("prod2");
+		Kit.Paid("prod2");
 		int m = n.Month + 3;
 		Assert.Equal(new float[] { n.Year + (m > 12 ? 1 : 0), (m - 1) % 12 + 1, n.Day > 28 ? 1 : n.Day }, AdFree());
 
@@ -122,10 +121,10 @@ public class ShopTests
 		PlayerPrefs.SetFloat("noads_year", y);
 		PlayerPrefs.SetFloat("noads_month", 11);
 		PlayerPrefs.SetFloat("noads_day", 5);
-		Pay("prod2");
+		Kit.Paid("prod2");
 		Assert.Equal(new float[] { y + 1, 2, 5 }, AdFree());
 		Assert.Equal("You bought: Disable ads for 3 months  " + (y + 1) + "-2-5", Kit.Read("wnd0_txt2"));
-		Pay("prod2");
+		Kit.Paid("prod2");
 		Assert.Equal(new float[] { y + 1, 5, 5 }, AdFree());
 	}
 
@@ -134,7 +133,7 @@ public class ShopTests
 	{
 		Kit.Reset();
 		shop s = Menu();
-		Pay("prod3");
+		Kit.Paid("prod3");
 		Assert.Equal((7, 0), (Global.AllowLevel, Global.SECOND_GUN));
 		s.ShowShop();
 		Assert.True(On("btn_prod_1"));
