@@ -214,8 +214,9 @@ public class AdmobUIManagerNEW : MonoBehaviour, IInterstitialAdListener, IBanner
 	/// <summary>
 	/// True only when ads are on, an interstitial is loaded and the clock has passed the stored
 	/// amin:asec. A stored minute above 50 with a current minute below 10 counts as passed: stored
-	/// 58:30 and now 02:10 give true, while stored 12:40 and now 12:40 give false. Hours are not
-	/// compared.
+	/// 58:30 and now 02:10 give true, while stored 12:40 and now 12:40 give false. A stored minute
+	/// below 10 with a current minute above 50 has wrapped past the hour and is still ahead: stored
+	/// 01:20 and now 58:40 give false. Hours are not compared.
 	/// </summary>
 	public bool isAdsShow()
 	{
@@ -223,7 +224,7 @@ public class AdmobUIManagerNEW : MonoBehaviour, IInterstitialAdListener, IBanner
 		{
 			asec = int.Parse (System.DateTime.Now.ToString ("ss"));
 			amin = int.Parse (System.DateTime.Now.ToString ("mm"));
-			if (PlayerPrefs.GetInt ("amin") < amin || ((amin < 10 && PlayerPrefs.GetInt ("amin") > 50)))
+			if ((PlayerPrefs.GetInt ("amin") < amin && !(amin > 50 && PlayerPrefs.GetInt ("amin") < 10)) || ((amin < 10 && PlayerPrefs.GetInt ("amin") > 50)))
 			{
 				return true;
 			} 

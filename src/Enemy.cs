@@ -173,9 +173,9 @@ public class Enemy : MonoBehaviour
                             transform.eulerAngles = a;
 
                             // Compares the current yaw with the yaw toward the player against
-                            // alfa; for example a yaw of 100 and a target yaw of 80 gives 20,
-                            // which is under 30.
-                            if (transform.eulerAngles.y - b.y < alfa)
+                            // alfa, either side and across 0; for example a yaw of 100 and a
+                            // target yaw of 80 gives 20, which is under 30.
+                            if (Mathf.Abs(Mathf.DeltaAngle(transform.eulerAngles.y, b.y)) < alfa)
                             {
                                 Vector3 o = transform.position;
                                 Vector3 v = GameObject.Find("Player").transform.position;
@@ -353,10 +353,10 @@ public class Enemy : MonoBehaviour
                         {
                             an_n = Random.Range(0, this.IdlePose.Length);
 
-                            // On entering idle, indices 2 to 5 are reached through IdlePose[5]
-                            // with the chosen clip queued after it; 0, 1 and 6 cross-fade
-                            // directly.
-                            if (an_n > 1 && an_n != 6)
+                            // On entering idle with seven poses, indices 2 to 5 are reached
+                            // through IdlePose[5] with the chosen clip queued after it; 0, 1 and
+                            // 6, and any pose of a shorter list, cross-fade directly.
+                            if (an_n > 1 && an_n != 6 && IdlePose.Length == 7)
                             {
                                 GetComponentInChildren<Animation>().CrossFade(this.IdlePose[5], 0.3f);
                                 GetComponentInChildren<Animation>().CrossFadeQueued(this.IdlePose[an_n]);

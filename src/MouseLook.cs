@@ -786,8 +786,8 @@ private void CatchAndGot()
     {
         isNibble = false;
         HookSet=false;
-        ShowHook();
         hook = 0;
+        ShowHook();
         
         if (hook == 0 && CatchGotNeed < (CatchGotNeedTime - CatchTime))
             CatchGotNeed += (-CatchGotNeed + CatchGotNeedTime - CatchTime) / (1 + Global.Lake);

@@ -161,7 +161,8 @@ public class Player : MonoBehaviour {
 				dtime=3f;
 				
 				Global.GTIME_SEC+=dtime;
-				Global.GTIME_HOUR=(int)(Global.GTIME_SEC/60);
+				Global.GTIME_HOUR+=(int)(Global.GTIME_SEC/60);
+				Global.GTIME_SEC%=60;
 				Global.GTIME_DAY=(int)(Global.GTIME_HOUR / 24);
 				
 				
@@ -185,6 +186,7 @@ public class Player : MonoBehaviour {
 					float yy= GetHeight(transform.position.x,transform.position.z);
 					Global.HEALTH=-10;
 					Global.HUNGRY=-10;
+					Global.COLD=-10;
 				}
 				
 				
@@ -369,9 +371,9 @@ public class Player : MonoBehaviour {
 
 		if(mans[3].name==ln.L.w[Global.LANGUAGE ,12,13])
 		{
-			SetColdColumn("Cold_handle1",1,mans[2].fishmass/ (Global.MEAT*100));
-			SetColdColumn("Cold_handle2",2,mans[1].fishmass/ (Global.MEAT*100));
-			SetColdColumn("Cold_handle3",3,mans[0].fishmass/ (Global.MEAT*100));
+			SetColdColumn("Cold_handle1",1,mans[2].fishmass/ Mathf.Max(1,Global.MEAT*100));
+			SetColdColumn("Cold_handle2",2,mans[1].fishmass/ Mathf.Max(1,Global.MEAT*100));
+			SetColdColumn("Cold_handle3",3,mans[0].fishmass/ Mathf.Max(1,Global.MEAT*100));
 			SetColdColumn("fish_handler",0,1f);
 			
 			GameObject.Find("ColdText1").GetComponent<UnityEngine.UI.Text>().text = mans[2].name;
@@ -383,7 +385,7 @@ public class Player : MonoBehaviour {
 			if(mans[3].fishcnt==0)SetColdColumn("Cold_handle1",1,0);
 			else SetColdColumn("Cold_handle1",1,1f);
 
-			SetColdColumn("fish_handler",0,(Global.MEAT)*100/mans[3].fishmass);
+			SetColdColumn("fish_handler",0,(Global.MEAT)*100/Mathf.Max(1,mans[3].fishmass));
 			GameObject.Find("ColdText1").GetComponent<UnityEngine.UI.Text>().text = mans[3].name;
 			
 			if(mans[2].name==ln.L.w[Global.LANGUAGE ,12,13]){

@@ -282,8 +282,7 @@ public class UI_shooter : MonoBehaviour
     }
     /// <summary>
     /// Prize from base 5+(Lake-1)²·10: with Lake 3 the base is 45, rank 1 gets 45, rank 2 gets 45/2
-    /// = 22 and rank 3 gets 45/4 = 11, since the division is on ints before rounding; other ranks
-    /// get 0.
+    /// rounded up to 23 and rank 3 gets 45/4 rounded down to 11; other ranks get 0.
     /// </summary>
     public int AddMoney(int i)
     {
@@ -293,7 +292,7 @@ public class UI_shooter : MonoBehaviour
             case 1:
                 return 5 + (Global.Lake - 1) * (Global.Lake - 1) * 10;
             case 2:
-                return Mathf.CeilToInt((5 + (Global.Lake - 1) * (Global.Lake - 1) * 10) / 2);
+                return Mathf.CeilToInt((5 + (Global.Lake - 1) * (Global.Lake - 1) * 10) / 2f);
             case 3:
                 return Mathf.FloorToInt((5 + (Global.Lake - 1) * (Global.Lake - 1) * 10) / 4);
         }

@@ -1,8 +1,8 @@
 /*
  * Estimates the water depth from how far a point is from the surrounding layer-16 surfaces.
  * WhatIsUnder tests a ring of rays, and the DetectDepth overloads widen that ring until the test
- * fails. They then map the final radius onto 0..max_depth. The parameterless overload measures at
- * the player and writes the result to the "depth_txt" label.
+ * fails or the ring reaches max_radius. They then map the final radius onto 0..max_depth. The
+ * parameterless overload measures at the player and writes the result to the "depth_txt" label.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,9 +19,9 @@ public class depth : MonoBehaviour
         float x = GameObject.FindGameObjectWithTag("Player").transform.position.x;
         float z = GameObject.FindGameObjectWithTag("Player").transform.position.z;
 
-        // The ring grows by 0.3 each pass. The loop only ends once WhatIsUnder returns something
-        // other than "ice".
-        while (WhatIsUnder(x, z, radius) == "ice")
+        // The ring grows by 0.3 each pass. The loop ends once WhatIsUnder returns something other
+        // than "ice", or once the ring reaches max_radius.
+        while (WhatIsUnder(x, z, radius) == "ice" && radius < max_radius)
         {
             radius += 0.3f;
         }
@@ -50,7 +50,7 @@ public class depth : MonoBehaviour
         float radius = 1;
       
 
-        while (WhatIsUnder(x, z, radius) == "ice")
+        while (WhatIsUnder(x, z, radius) == "ice" && radius < max_radius)
         {
             radius += 0.3f;
         }

@@ -59,7 +59,7 @@ public class levels : MonoBehaviour {
         msgS = FindObjectOfType<MsgSys>();
         l = FindObjectOfType<lng>();
         ui = FindObjectOfType<UI_shooter>();
-        if (Global.loadSavedGame == 0 && CalcRad(GameObject.Find("Player")) > 1e2)
+        if (Global.loadSavedGame == 1 && CalcRad(GameObject.Find("Player")) > 1e2)
         {
             LoadSavedGame();
         }

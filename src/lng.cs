@@ -357,7 +357,7 @@ public class lng : MonoBehaviour
         L.w[2, 10, 9] = "Can’t take any more wood.";
         L.w[2, 10, 10] = "Nice shot! Distance ";
         L.w[2, 10, 11] = "The stock of fresh meat was replenished!";
-        L.w[2, 10, 12] = "Congratulations! You have passed";
+        L.w[2, 10, 12] = "Congratulations! You have passed ";
         L.w[2, 10, 13] = "miles. You managed to get ";
         L.w[2, 10, 14] = "lbs of meat.";
 
@@ -368,7 +368,7 @@ public class lng : MonoBehaviour
         L.w[2, 10, 18] = "I smell smoke, the house is somewhere near! Check the map!.";
         L.w[2, 10, 19] = "It’s the helicopter! I can hear it very close!";
 
-        L.w[2, 10, 20] = "Congratulations! You passed";
+        L.w[2, 10, 20] = "Congratulations! You passed ";
         L.w[2, 10, 21] = " miles for  ";
         L.w[2, 10, 22] = "Now you have new locations unlocked! ";
         L.w[2, 10, 23] = "Not enough wood for construction!";

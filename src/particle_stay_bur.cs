@@ -34,7 +34,7 @@ public class particle_stay_bur : MonoBehaviour
 
             if (Physics.Raycast(r, out rh, 1000, layer))
             {
-                Instantiate(GameObject.Find("lunka"), new Vector3(x, rh.point.y + 0.05f, z), new Quaternion(0, 0, 0, 0));
+                Instantiate(GameObject.Find("lunka"), new Vector3(x, rh.point.y + 0.05f, z), Quaternion.identity);
             }
             // Moving ct 3 s ahead makes the next block wait until 3.5 s after this moment.
             ct = Time.time+3;

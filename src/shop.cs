@@ -292,6 +292,7 @@ public class shop : MonoBehaviour {
 			st++;
 		}
 		GameObject[] 	img_car			=	GameObject.FindGameObjectsWithTag("img_car").OrderBy(go=>go.name).ToArray();
+		foreach(GameObject go in img_car) go.GetComponent<Button>().interactable	=	true;
 		for(int i=0;i<3;i++)
 		if(Global.MONEY<1) {
 			img_car[i].GetComponent<Button>().interactable		=	false;

@@ -36,7 +36,7 @@ private levels lv;
 	void Update () {
 		if(anim_time<=Time.time && axe_play){
 			Global.TREE+=cost;
-			Destroy(GameObject.Find(tree.transform.parent.name));
+			Destroy(tree.transform.parent.gameObject);
 			btn_hatchet2.SetActive(false);
 			axe_play=false;
 			GameObject.Find("Main Camera").GetComponent<Animation>().Stop();

@@ -101,11 +101,11 @@ private levels lv;
 			}
 			else{
 			if(posn[i].x==0){
-				// sqrt(z) is (270+hrad*i)/√2 and ds is 1 over a random integer in [3i, 3i+3); with
-				// hrad 100, i 1 and ds 0.25 the point is (327.0, 0, 196.2) or, with even odds,
-				// (196.2, 0, 327.0).
+				// sqrt(z) is (270+hrad*i)/√2 and ds is 1 over a random integer in [3i, 3i+3), a draw
+				// of 0 taken as 1; with hrad 100, i 1 and ds 0.25 the point is (327.0, 0, 196.2) or,
+				// with even odds, (196.2, 0, 327.0).
 				float z=Mathf.Pow(270+lv.hrad*i,2)/2;
-				float ds=UnityEngine.Random.Range(3*i,3*(i+1));
+				float ds=Mathf.Max(1,UnityEngine.Random.Range(3*i,3*(i+1)));
 					ds=1/ds;
 				if(UnityEngine.Random.Range(0,10)>4)
 				{

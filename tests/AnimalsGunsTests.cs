@@ -86,12 +86,15 @@ public class AnimalsGunsTests
 		World(new Vector3(1, 1, 3));
 		Global.isWolfEnemy = 0;
 		var wolf = Animal("wolf", new Vector3(0, 5, 0));
+		wolf.IdlePose = new[] { "idle", "idle", "idle" };
 		Engine.Step(200);
 		Assert.True(wolf.state < 2);
 		Assert.Equal(100f, Global.COLD);
 		Assert.Equal(80f, Global.HEALTH);
 		Assert.False(Blood());
 		Assert.Equal(0.1f, wolf.transform.position.y, 3);
+		Engine.Step(10000); // minutes of wandering and idling with three idle clips
+		Assert.True(wolf.state < 2);
 	}
 
 	static (Hit_Head, Hit_Body) Parts(GameObject animal)

@@ -186,6 +186,9 @@ public class BuildingMapTests
 		Engine.Step();
 		Assert.Equal(6, GameObject.FindGameObjectsWithTag("img_car").Length);
 		Near(0.2f, 0.1f, Anchor("img_helic(Clone) 0"));
+
+		lv.house_pos[0] = Vector3.zero; // no stored first house, as after a saved game
+		for (int i = 0; i < 6; i++) { map.onShow(); map.onShow(); Engine.Step(); Assert.True(float.IsFinite(Anchor("img_enemy1(Clone) 0").x)); }
 	}
 
 	[Fact]

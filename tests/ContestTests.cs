@@ -82,6 +82,7 @@ public class ContestTests
 		Kit.Obj("depth", null, typeof(depth)).GetComponent<depth>().max_depth = 10;
 		Box(17, 0, 0, 100, 100);
 		Box(16, 75, 0, 50, 300); Box(16, -75, 0, 50, 300); Box(16, 0, 75, 300, 50); Box(16, 0, -75, 300, 50);
+		Box(16, 0, 0, 300, 300).transform.position = new Vector3(0, -0.95f, 0); // the lake bed, just under the ice
 		var r = new[] { Rival("a"), Rival("b"), Rival("c") };
 		Standings();
 		Engine.Step();
@@ -114,7 +115,7 @@ public class ContestTests
 	}
 
 	[Theory]
-	[InlineData(4f, 2, 7)]
+	[InlineData(4f, 2, 8)]
 	[InlineData(2f, 3, 3)]
 	[InlineData(0f, 4, 0)]
 	public void ResultsRankPlayerAndSaveEachRivalUnderItsName(float meat, int rank, int prize)

@@ -31,8 +31,8 @@ public class FishingTests
 		Box(Vector3.zero, new Vector3(100, 1, 100), 17);
 		foreach (int s in new[] { 1, -1 })
 		{
-			Box(new Vector3(75 * s, 0, 0), new Vector3(50, 4, 200), 16);
-			Box(new Vector3(0, 0, 75 * s), new Vector3(200, 4, 50), 16);
+			Box(new Vector3(75 * s, 0, 0), new Vector3(50, 4, 200), 16).name = "shore";
+			Box(new Vector3(0, 0, 75 * s), new Vector3(200, 4, 50), 16).name = "shore";
 		}
 		var d = Kit.Obj("depth", null, typeof(depth)).GetComponent<depth>();
 		d.max_depth = 10; d.max_radius = 70;
@@ -189,6 +189,8 @@ public class FishingTests
 		d.max_radius = 30;
 		Assert.Equal("10 m.", At(0, 1));
 		Assert.Equal("33 ft.", At(0, 2));
+		for (GameObject s; (s = GameObject.Find("shore")) != null;) s.SetActive(false);
+		Assert.Equal("10 m.", At(0, 1)); // no shore within any radius: the deepest
 	}
 
 	[Fact]

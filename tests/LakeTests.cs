@@ -64,6 +64,7 @@ public class LakeTests
 		Assert.Equal((10, 20, 20, 70, 10, 30, 2), (Global.BULLET, Global.CLIP, Global.OparishCnt, Global.MotilCnt, Global.MalekCnt, Global.MormishCnt, Global.KukuruzaCnt));
 		Assert.Equal("05:08", Kit.Read("time_v"));
 		Assert.Equal("0", Kit.Read("wood_txt"));
+		Assert.Equal(0.29f, GameObject.Find("Cold_handle1").GetComponent<RectTransform>().anchorMax.y); // no catch: an empty column
 
 		Global.GTIME_HOUR = 0; Global.GTIME_SEC = 1; Global.FISH = 2; Global.MEAT = 1.5f;
 		pl.transform.position = new Vector3(3, -1.7f, 4);
@@ -106,8 +107,8 @@ public class LakeTests
 	}
 
 	[Theory]
-	[InlineData(0, 120f)]
-	[InlineData(1, 0f)]
+	[InlineData(1, 120f)]
+	[InlineData(0, 0f)]
 	public void SavedGameRestoresPositionOnlyWhenContinued(int saved, float x)
 	{
 		Kit.Reset();
@@ -117,8 +118,8 @@ public class LakeTests
 		Engine.Step();
 		Assert.Equal(x, pl.transform.position.x);
 		Assert.Equal(x - 72, GameObject.Find("Plane").transform.position.x);
-		Assert.Equal(saved == 0 ? 7 : 0, Global.FISH);
-		Assert.Equal(saved == 0 ? 3f : 5f, Global.GTIME_HOUR);
+		Assert.Equal(saved == 1 ? 7 : 0, Global.FISH);
+		Assert.Equal(saved == 1 ? 3f : 5f, Global.GTIME_HOUR);
 	}
 
 	static void Ground(string n, int layer, float y)
@@ -184,10 +185,16 @@ public class LakeTests
 		var pl = Lake(Vector3.zero);
 		Ground("floor", 9, -3); Ground("roof", 9, 5);
 		Engine.Step();
-		Global.COLD = 50; Global.HUNGRY = 50; Global.GTIME_SEC = 3598;
+		Global.COLD = 50; Global.HUNGRY = 50; Global.GTIME_SEC = 58;
 		Engine.Step(60);
 		Assert.True(pl.isHome);
-		Assert.Equal((3601f, 60f, 2, 51f, 51f), (Global.GTIME_SEC, Global.GTIME_HOUR, Global.GTIME_DAY, Global.COLD, Global.HEALTH));
+		Assert.Equal(("06:01", 51f, 51f), (Kit.Read("time_v"), Global.COLD, Global.HEALTH)); // the hours are kept
 		Assert.Equal(49.8f, Global.HUNGRY, 3);
+
+		pl.transform.position = new Vector3(0, -5, 0); // fallen through
+		Engine.Step(60);
+		Assert.Equal(-10f, Global.HEALTH);
+		Engine.Step(100);
+		Assert.Equal("06:00", Kit.Read("time_v")); // play has stopped
 	}
 }

@@ -91,6 +91,11 @@ public class ShopTests
 		s.ShowShop();
 		Assert.False(wnd.activeSelf);
 		Assert.True(menu.activeSelf);
+
+		Global.MONEY = 30; // earned since
+		s.ShowShop();
+		Assert.True(On("btnBaitBuyW_1") && On("btnBaitBuy4"));
+		Assert.False(On("btnBaitBuyW_0"));
 	}
 
 	[Fact]

@@ -60,7 +60,8 @@ public class man_fishing : MonoBehaviour
     {
         fm_animator = GetComponent<Animator>();
         m_Character = GetComponent<ThirdPersonCharacter>();
-       
+        // "Snd_light" holds a Time.time, which starts again from 0 with each run of the game.
+        PlayerPrefs.SetFloat("Snd_light", 0);
     }
     
 
@@ -81,7 +82,7 @@ public class man_fishing : MonoBehaviour
             if (hit.collider.gameObject.tag == "noshoot") return false;
         }
 
-        GetHeight(dx, dz);
+        float ice_y = GetHeight(dx, dz);
         if (ice_hit)
         {
             bool canbeCaught = false;
@@ -94,7 +95,7 @@ public class man_fishing : MonoBehaviour
                     Ray myray = new Ray(new Vector3(cur_x + Mathf.Sin(i * (float)Math.PI / 180) * R, 300f, cur_y + Mathf.Cos(i * (float)Math.PI / 180) * R), Vector3.down);
                 if (Physics.Raycast(myray, out hit2, 1000f, MASK))
                 {
-                    if (hit2.point.y > hit.point.y)
+                    if (hit2.point.y > ice_y)
                     {
                         canbeCaught = true;
                     }
@@ -303,6 +304,7 @@ public class man_fishing : MonoBehaviour
     {
         float down_y = -1000f;
         float up_y = -1000f;
+        ice_hit = false;
         Ray ray2 = new Ray(new Vector3(x, 500f, z), Vector3.down);
         RaycastHit hit2;
         int MASK0 = 1 << 17;
