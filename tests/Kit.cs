@@ -51,6 +51,14 @@ static class Kit
 		e?.Invoke(new GooglePurchase { productId = productId });
 	}
 
+	// The stored earliest next-show time lies three minutes before the clock's, across the hour too.
+	public static void AdDue()
+	{
+		DateTime n = DateTime.Now;
+		PlayerPrefs.SetInt("amin", (n.Minute + 57) % 60);
+		PlayerPrefs.SetInt("asec", n.Second);
+	}
+
 	public static AudioSource Sound(GameObject g, float seconds = 1)
 	{
 		var a = g.AddComponent<AudioSource>();

@@ -42,7 +42,7 @@ public class LakeTests
 		O("admob", typeof(AdmobUIManagerNEW)); O("p2", typeof(RectTransform)); O("preloader", typeof(preloader));
 		Engine.Step(3);
 		Assert.Equal(0.381, GameObject.Find("p2").GetComponent<RectTransform>().anchorMax.x, 3);
-		PlayerPrefs.SetInt("amin", -1);
+		Kit.AdDue();
 		Engine.Step();
 		Assert.Equal(90, PlayerPrefs.GetInt("time0"));
 		Engine.Step(10);

@@ -51,8 +51,6 @@ public class MenuTests
 	static void Load(string scene) { Application.LoadLevel(scene); Engine.Step(2); }
 	// The ad network has no interstitial ready, so no ad is due.
 	static void NoFill() => AppodealAds.Unity.Api.Appodeal.Reset();
-	// The stored earliest next-show minute is already past.
-	static void AdDue() => PlayerPrefs.SetInt("amin", -1);
 	static void Escape() { Input.SetKey(KeyCode.Escape, true); Engine.Step(); Input.SetKey(KeyCode.Escape, false); }
 
 	[Fact]
@@ -105,7 +103,7 @@ public class MenuTests
 		Global.MONEY = 10; Global.AllowLevel = 3;
 		Kit.OnScene("menu", Menu);
 		Load("menu");
-		AdDue();
+		Kit.AdDue();
 		B.btnNewGame();
 		Kit.Click("btnLake_2");
 		B.btnGameType1();
@@ -127,14 +125,14 @@ public class MenuTests
 		Kit.OnScene("lake1-1", () => { Kit.Obj("ads", null, typeof(AdmobUIManagerNEW)); Kit.Obj("UI", null, typeof(UI_shooter)); });
 		Kit.OnScene("menu", Menu);
 		Load("lake1-1");
-		AdDue();
+		Kit.AdDue();
 		Escape();
 		Assert.Equal("lake1-1", Application.loadedLevelName);
 		Engine.Step(505);
 		Assert.Equal("menu", Application.loadedLevelName);
 
 		Engine.Step();
-		AdDue();
+		Kit.AdDue();
 		Application.quitting += q;
 		try
 		{
