@@ -74,18 +74,18 @@ public class btn_main : MonoBehaviour {
 
     private void Start()
     {
-		UI = UnityEngine.Object.FindObjectOfType<UI_shooter>();
-		ln = UnityEngine.Object.FindObjectOfType<lng>();
-		admob = UnityEngine.Object.FindObjectOfType<AdmobUIManagerNEW>();
+		UI = FindObjectOfType<UI_shooter>();
+		ln = FindObjectOfType<lng>();
+		admob = FindObjectOfType<AdmobUIManagerNEW>();
 		if (Application.loadedLevelName != "menu")
 		{
-			lev = UnityEngine.Object.FindObjectOfType<levels>();
+			lev = FindObjectOfType<levels>();
 		}
 		else if (Global.LANGUAGE == 2)
 		{
 			GameObject.Find("1btn_single_txt").GetComponent<Text>().text = "PLAY";
 		}
-		door = UnityEngine.Object.FindObjectOfType<DoorScript>();
+		door = FindObjectOfType<DoorScript>();
 		click5 = GameObject.Find("click5");
     }
 
@@ -108,7 +108,7 @@ public class btn_main : MonoBehaviour {
     {
 		if (!gun1.activeSelf && !gun2.activeSelf)
 		{
-			if (UnityEngine.Object.FindObjectOfType<BuildManager>().enabled)
+			if (FindObjectOfType<BuildManager>().enabled)
 			{
 				ShowBuild();
 			}
@@ -138,28 +138,28 @@ public class btn_main : MonoBehaviour {
 
     public void ShowBuild()
     {
-		if (!UnityEngine.Object.FindObjectOfType<BuildManager>().enabled)
+		if (!FindObjectOfType<BuildManager>().enabled)
 		{
 			if (gun1.activeSelf || gun2.activeSelf)
 			{
 				ShowGun();
 			}
-			UnityEngine.Object.FindObjectOfType<FPSInputControllerMobile>().enabled = false;
-			UnityEngine.Object.FindObjectOfType<Player>().btn_build_sub.SetActive(true);
-			UnityEngine.Object.FindObjectOfType<BuildManager>().enabled = true;
-			UnityEngine.Object.FindObjectOfType<BuildMode>().btn_show_types2();
-			btn_build.GetComponent<Image>().sprite = UnityEngine.Resources.Load<Sprite>("i/btn_building_exit2");
+			FindObjectOfType<FPSInputControllerMobile>().enabled = false;
+			FindObjectOfType<Player>().btn_build_sub.SetActive(true);
+			FindObjectOfType<BuildManager>().enabled = true;
+			FindObjectOfType<BuildMode>().btn_show_types2();
+			btn_build.GetComponent<Image>().sprite = Resources.Load<Sprite>("i/btn_building_exit2");
 		}
 		else
 		{
-			UnityEngine.Object.FindObjectOfType<FPSInputControllerMobile>().enabled = true;
-			UnityEngine.Object.FindObjectOfType<Player>().btn_build_sub.SetActive(false);
-			UnityEngine.Object.FindObjectOfType<BuildManager>().enabled = false;
-			UnityEngine.Object.FindObjectOfType<BuildMode>().Types.SetActive(false);
-			btn_build.GetComponent<Image>().sprite = UnityEngine.Resources.Load<Sprite>("i/btn_building");
-			if (UnityEngine.Object.FindObjectOfType<BuildMode>().CurrentInstance != null)
+			FindObjectOfType<FPSInputControllerMobile>().enabled = true;
+			FindObjectOfType<Player>().btn_build_sub.SetActive(false);
+			FindObjectOfType<BuildManager>().enabled = false;
+			FindObjectOfType<BuildMode>().Types.SetActive(false);
+			btn_build.GetComponent<Image>().sprite = Resources.Load<Sprite>("i/btn_building");
+			if (FindObjectOfType<BuildMode>().CurrentInstance != null)
 			{
-				UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectOfType<BuildMode>().CurrentInstance);
+				Destroy(FindObjectOfType<BuildMode>().CurrentInstance);
 			}
 		}
 	}
@@ -173,21 +173,21 @@ public class btn_main : MonoBehaviour {
 			{
 				bur.SetActive(false);
 			}
-			UnityEngine.Object.FindObjectOfType<MouseLook>().HideHook();
-			UnityEngine.Object.FindObjectOfType<MouseLook>().DeepCorrectAfterStendUP();
-			if (UnityEngine.Object.FindObjectOfType<MouseLook>().isRodShow)
+			FindObjectOfType<MouseLook>().HideHook();
+			FindObjectOfType<MouseLook>().DeepCorrectAfterStendUP();
+			if (FindObjectOfType<MouseLook>().isRodShow)
 			{
-				UnityEngine.Object.FindObjectOfType<MouseLook>().HideRod();
+				FindObjectOfType<MouseLook>().HideRod();
 			}
-			UnityEngine.Object.FindObjectOfType<MouseLook>().isWalking = true;
-			UnityEngine.Object.FindObjectOfType<MouseLook>().WalkTime = 0f;
-			UnityEngine.Object.FindObjectOfType<MouseLook>().ClearFish();
-			UnityEngine.Object.FindObjectOfType<FPSController>().enabled = true;
-			UnityEngine.Object.FindObjectOfType<FPSInputController>().enabled = false;
-			UnityEngine.Object.FindObjectOfType<FPSInputControllerMobile>().enabled = true;
+			FindObjectOfType<MouseLook>().isWalking = true;
+			FindObjectOfType<MouseLook>().WalkTime = 0f;
+			FindObjectOfType<MouseLook>().ClearFish();
+			FindObjectOfType<FPSController>().enabled = true;
+			FindObjectOfType<FPSInputController>().enabled = false;
+			FindObjectOfType<FPSInputControllerMobile>().enabled = true;
 			GameObject.Find("Player").GetComponent<CharacterController>().enabled = true;
 			GameObject.Find("Player").GetComponent<CharacterMotor>().enabled = true;
-			btn_fishing.GetComponent<Image>().sprite = UnityEngine.Resources.Load<Sprite>("i/btn_bur");
+			btn_fishing.GetComponent<Image>().sprite = Resources.Load<Sprite>("i/btn_bur");
 		}
 		else
 		{
@@ -201,13 +201,13 @@ public class btn_main : MonoBehaviour {
 			{
 				bur.SetActive(true);
 			}
-			UnityEngine.Object.FindObjectOfType<MouseLook>().btnMapBur();
-			UnityEngine.Object.FindObjectOfType<FPSController>().enabled = false;
-			UnityEngine.Object.FindObjectOfType<FPSInputController>().enabled = false;
-			UnityEngine.Object.FindObjectOfType<FPSInputControllerMobile>().enabled = false;
+			FindObjectOfType<MouseLook>().btnMapBur();
+			FindObjectOfType<FPSController>().enabled = false;
+			FindObjectOfType<FPSInputController>().enabled = false;
+			FindObjectOfType<FPSInputControllerMobile>().enabled = false;
 			GameObject.Find("Player").GetComponent<CharacterController>().enabled = false;
 			GameObject.Find("Player").GetComponent<CharacterMotor>().enabled = false;
-			btn_fishing.GetComponent<Image>().sprite = UnityEngine.Resources.Load<Sprite>("i/btn_map");
+			btn_fishing.GetComponent<Image>().sprite = Resources.Load<Sprite>("i/btn_map");
 		}
 	}
 
@@ -280,7 +280,7 @@ public class btn_main : MonoBehaviour {
 		else
 		{
 			GameObject.Find("wndResultMsg").SetActive(false);
-			UnityEngine.Object.FindObjectOfType<FPSInputControllerMobile>().enabled = true;
+			FindObjectOfType<FPSInputControllerMobile>().enabled = true;
 			Global.GTIME_SEC = 8f;
 			Global.GTIME_HOUR = 5f;
 			Global.isPlaying = true;
@@ -330,7 +330,7 @@ public class btn_main : MonoBehaviour {
 		}
 		else
 		{
-			UnityEngine.Object.FindObjectOfType<Result>().ShowResult();
+			FindObjectOfType<Result>().ShowResult();
 		}
 	}
 
@@ -405,62 +405,59 @@ public class btn_main : MonoBehaviour {
 		{
 			Global.AllowLevel = 1;
 		}
-		GameObject[] array = Enumerable.ToArray(Enumerable.OrderBy(GameObject.FindGameObjectsWithTag("shop"), (GameObject go) => go.name));
-		GameObject[] array2 = Enumerable.ToArray(Enumerable.OrderBy(GameObject.FindGameObjectsWithTag("img_car"), (GameObject go) => go.name));
-		if (array.Length > 0)
+		GameObject[] shops = GameObject.FindGameObjectsWithTag("shop").OrderBy(go => go.name).ToArray();
+		GameObject[] cars = GameObject.FindGameObjectsWithTag("img_car").OrderBy(go => go.name).ToArray();
+		if (shops.Length > 0)
 		{
 			for (int i = Global.AllowLevel; i < 7; i++)
 			{
-				if (i < array.Length && array[i].GetComponent<Button>() != null && Global.MONEY < level_cost[i])
+				if (i < shops.Length && shops[i].GetComponent<Button>() != null && Global.MONEY < level_cost[i])
 				{
-					array[i].GetComponent<Button>().interactable = false;
-					array2[i - 1].GetComponent<Image>().enabled = true;
+					shops[i].GetComponent<Button>().interactable = false;
+					cars[i - 1].GetComponent<Image>().enabled = true;
 				}
 			}
 		}
-		array = Enumerable.ToArray(Enumerable.OrderBy(GameObject.FindGameObjectsWithTag("img_car"), (GameObject go) => go.name));
-		if (array.Length > 0)
+		if (cars.Length > 0)
 		{
 			for (int j = Global.AllowLevel - 1; j < 6; j++)
 			{
-				if (j < array.Length && array[j].GetComponent<Image>() != null)
+				if (j < cars.Length && cars[j].GetComponent<Image>() != null)
 				{
-					Color color = array[j].GetComponent<Image>().color;
+					Color color = cars[j].GetComponent<Image>().color;
 					color.a = 0.6f;
-					array[j].GetComponent<Image>().color = color;
+					cars[j].GetComponent<Image>().color = color;
 				}
 			}
 		}
-		int num = 0;
-		GameObject[] array3 = Enumerable.ToArray(Enumerable.OrderBy(GameObject.FindGameObjectsWithTag("menu1"), (GameObject go) => go.name));
-		foreach (GameObject gameObject in array3)
+		int entry = 0;
+		foreach (GameObject label in GameObject.FindGameObjectsWithTag("menu1").OrderBy(go => go.name))
 		{
-			gameObject.GetComponent<Text>().text = ln.L.w[Global.LANGUAGE, 11, num];
-			num++;
+			label.GetComponent<Text>().text = ln.L.w[Global.LANGUAGE, 11, entry];
+			entry++;
 		}
-		int num2 = 1;
-		int num3 = Convert.ToInt32((float)Global.GTIME_HOUR / 5f);
-		GameObject[] array4 = Enumerable.ToArray(Enumerable.OrderBy(GameObject.FindGameObjectsWithTag("lunka"), (GameObject go) => go.name));
-		foreach (GameObject gameObject2 in array4)
+		int index = 1;
+		int chosen = Convert.ToInt32(Global.GTIME_HOUR / 5f);
+		foreach (GameObject image in GameObject.FindGameObjectsWithTag("lunka").OrderBy(go => go.name))
 		{
-			Color color2 = gameObject2.GetComponent<Image>().color;
-			if (num2 != num3)
+			Color color = image.GetComponent<Image>().color;
+			if (index != chosen)
 			{
-				color2.a = 0.5f;
+				color.a = 0.5f;
 			}
-			if (num2 == num3)
+			if (index == chosen)
 			{
-				color2.a = 1f;
+				color.a = 1f;
 			}
-			gameObject2.GetComponent<Image>().color = color2;
-			num2++;
+			image.GetComponent<Image>().color = color;
+			index++;
 		}
 	}
 
     public void btnLakeInfoShow()
     {
-		UnityEngine.Object.FindObjectOfType<LakeInfo>().onShow();
-		UnityEngine.Object.FindObjectOfType<LakeInfo>().LoadLakeInfo(Convert.ToInt32(EventSystem.current.currentSelectedGameObject.name.Substring(10, 1)));
+		FindObjectOfType<LakeInfo>().onShow();
+		FindObjectOfType<LakeInfo>().LoadLakeInfo(Convert.ToInt32(EventSystem.current.currentSelectedGameObject.name.Substring(10, 1)));
 	}
 
     public void ChangeMeatBullet()
@@ -486,11 +483,11 @@ public class btn_main : MonoBehaviour {
 			}
 			if (gun1.activeSelf)
 			{
-				gun1.GetComponent<Gun>().AmmoPack += UnityEngine.Object.FindObjectOfType<Gun>().ClipSize;
+				gun1.GetComponent<Gun>().AmmoPack += FindObjectOfType<Gun>().ClipSize;
 			}
 			if (gun2.activeSelf)
 			{
-				gun2.GetComponent<Gun>().AmmoPack += UnityEngine.Object.FindObjectOfType<Gun>().ClipSize;
+				gun2.GetComponent<Gun>().AmmoPack += FindObjectOfType<Gun>().ClipSize;
 			}
 		}
 		UI.WndClose();
