@@ -190,8 +190,8 @@ public void Start () {
 
             curdeep = deepmax + 0.03f;
             GameObject.Find("deepball").GetComponent<GUITexture>().transform.position = new Vector3(GameObject.Find("deepball").GetComponent<GUITexture>().transform.position.x, curdeep, 1);
-            deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+(float)0.17);
-            deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+(float)0.17+(float)0.062);
+            deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+0.17f);
+            deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+0.17f+0.062f);
             deepball2.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 0);
             deepball2.GetComponent<RectTransform>().offsetMin = new Vector2(0,0);
             deepball2.GetComponent<RectTransform>().offsetMax = new Vector2(0,0);
@@ -538,7 +538,7 @@ public void btnReelDown()
 				dacc = Input.accelerationEvents.Length > 0 ? Input.accelerationEvents[0].acceleration.y - Input.accelerationEvents[Input.accelerationEvents.Length-1].acceleration.y : 0; 
 				if (Mathf.Abs(dacc) > 0.2f) {dacc = 0.2f * dacc / Mathf.Abs(dacc);}
                 
-                if (Input.touchCount > 0 && !GameObject.Find("Main Camera").GetComponent<Animation>().isPlaying && Input.GetTouch(0).position.y < Screen.height*(float)0.79518074)
+                if (Input.touchCount > 0 && !GameObject.Find("Main Camera").GetComponent<Animation>().isPlaying && Input.GetTouch(0).position.y < Screen.height*0.79518074f)
                 {
 						touchDeltaPosition = Input.GetTouch(0).deltaPosition;
 	                    if (!isWalking && isRodShow)
@@ -1147,8 +1147,8 @@ if(hook==3){powr=UnityEngine.Random.Range(0.8f, 1);}
 		RodUp = 0;
 		curdeep = deepmax-0.01f;
 		GameObject.Find("deepball").GetComponent<GUITexture>().transform.position = new Vector3(GameObject.Find("deepball").GetComponent<GUITexture>().transform.position.x, curdeep, 1);
-		deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+(float)0.17);
-		deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+(float)0.17+(float)0.062);
+		deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+0.17f);
+		deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+0.17f+0.062f);
 		deepball2.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 0);
         deepball2.GetComponent<RectTransform>().offsetMin = new Vector2(0,0);
         deepball2.GetComponent<RectTransform>().offsetMax = new Vector2(0,0);
@@ -1159,8 +1159,8 @@ if(hook==3){powr=UnityEngine.Random.Range(0.8f, 1);}
         else {GameObject.Find("Katushka").GetComponent<Animation>().Stop("katushka");GameObject.Find("Katushka").GetComponent<Animation>().Play("katushka_pochas");}
 		curdeep -= (deepmax-deepmin) / 10;
 		GameObject.Find("deepball").GetComponent<GUITexture>().transform.position = new Vector3(GameObject.Find("deepball").GetComponent<GUITexture>().transform.position.x, curdeep, 1);
-		deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+(float)0.17);
-		deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+(float)0.17+(float)0.062);
+		deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+0.17f);
+		deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+0.17f+0.062f);
 		deepball2.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 0);
         deepball2.GetComponent<RectTransform>().offsetMin = new Vector2(0,0);
         deepball2.GetComponent<RectTransform>().offsetMax = new Vector2(0,0);
@@ -1180,8 +1180,8 @@ if(hook==3){powr=UnityEngine.Random.Range(0.8f, 1);}
         if(!GameObject.Find("Katushka").GetComponent<Animation>().isPlaying) {GameObject.Find("Katushka").GetComponent<Animation>().Play("katushka");}
 		else {GameObject.Find("Katushka").GetComponent<Animation>().Stop("katushka_pochas");GameObject.Find("Katushka").GetComponent<Animation>().Play("katushka");}
 			GameObject.Find("deepball").GetComponent<GUITexture>().transform.position = new Vector3(GameObject.Find("deepball").GetComponent<GUITexture>().transform.position.x, curdeep, 1);
-			deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+(float)0.17);
-			deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+(float)0.17+(float)0.062);
+			deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+0.17f);
+			deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+0.17f+0.062f);
 			deepball2.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 0);
             deepball2.GetComponent<RectTransform>().offsetMin = new Vector2(0,0);
             deepball2.GetComponent<RectTransform>().offsetMax = new Vector2(0,0);
@@ -1191,8 +1191,8 @@ if(hook==3){powr=UnityEngine.Random.Range(0.8f, 1);}
 		{
 			curdeep = deepmax+(deepmax-deepmin)/10;
 			GameObject.Find("deepball").GetComponent<GUITexture>().transform.position = new Vector3(GameObject.Find("deepball").GetComponent<GUITexture>().transform.position.x, curdeep, 1);
-			deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+(float)0.17);
-			deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+(float)0.17+(float)0.062);
+			deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+0.17f);
+			deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+0.17f+0.062f);
 			deepball2.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 0);
             deepball2.GetComponent<RectTransform>().offsetMin = new Vector2(0,0);
             deepball2.GetComponent<RectTransform>().offsetMax = new Vector2(0,0);
@@ -1217,8 +1217,8 @@ if(hook==3){powr=UnityEngine.Random.Range(0.8f, 1);}
 	{
 			curdeep = deepmax+(deepmax-deepmin)/10;
 			GameObject.Find("deepball").GetComponent<GUITexture>().transform.position = new Vector3(GameObject.Find("deepball").GetComponent<GUITexture>().transform.position.x, curdeep, 1);
-			deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+(float)0.17);
-			deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+(float)0.17+(float)0.062);
+			deepball2.GetComponent<RectTransform>().anchorMin = new Vector2(deepball2.GetComponent<RectTransform>().anchorMin.x, curdeep+0.17f);
+			deepball2.GetComponent<RectTransform>().anchorMax = new Vector2(deepball2.GetComponent<RectTransform>().anchorMax.x, curdeep+0.17f+0.062f);
 			deepball2.GetComponent<RectTransform>().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, 0);
             deepball2.GetComponent<RectTransform>().offsetMin = new Vector2(0,0);
             deepball2.GetComponent<RectTransform>().offsetMax = new Vector2(0,0);

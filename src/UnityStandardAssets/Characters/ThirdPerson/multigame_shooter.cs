@@ -76,7 +76,7 @@ public class man_fishing : MonoBehaviour
 
         RaycastHit hit,hit2;
 
-        float max_width = (float)Mathf.Sqrt((targetPosition.x - transform.position.x) * (targetPosition.x - transform.position.x) + (targetPosition.z - transform.position.z) * (targetPosition.z - transform.position.z));
+        float max_width = Mathf.Sqrt((targetPosition.x - transform.position.x) * (targetPosition.x - transform.position.x) + (targetPosition.z - transform.position.z) * (targetPosition.z - transform.position.z));
         if (Physics.Raycast(start, (targetPosition - start), out hit, max_width))
         {
             if (hit.collider.gameObject.tag == "noshoot") return false;
@@ -527,9 +527,9 @@ public class MsgSys : MonoBehaviour
     
     public void Start()
     {
-        ui = FindObjectOfType<UI_shooter>() as UI_shooter;
-        l = FindObjectOfType<lng>() as lng;
-        score = FindObjectOfType<ScoreManager>() as ScoreManager;
+        ui = FindObjectOfType<UI_shooter>();
+        l = FindObjectOfType<lng>();
+        score = FindObjectOfType<ScoreManager>();
         isMsgShow = new bool[20];
         MsgTm = new float[20];
         
