@@ -27,7 +27,7 @@ public class LakeInfo : MonoBehaviour {
 		weight.GetComponent<Text>().text = L.w[Global.LANGUAGE,21,num*4+2];
 		desc.GetComponent<Text>().text = L.w[Global.LANGUAGE,21,num*4+3];
 		desc2.GetComponent<Text>().text = L.w[Global.LANGUAGE,21,num*4+4];
-		Sprite _sprite = Resources.Load<Sprite>("img_lakes/clean/" + (num+1).ToString())as Sprite;
+		Sprite _sprite = Resources.Load<Sprite>("img_lakes/clean/" + (num+1).ToString());
 		img.GetComponent<Image>().sprite = _sprite;
 	}
 

@@ -27,31 +27,31 @@ public class Result : MonoBehaviour {
 		print(mans.Count);
 		if(cnt >1)
 		foreach(Mans man in mans){
-		if(man.name == L.w[(int)Global.LANGUAGE,12,13]){
+		if(man.name == L.w[Global.LANGUAGE,12,13]){
 		if(cnt ==1){
-		GameObject.Find("wnd0_txt").GetComponent<UnityEngine.UI.Text>().text =	L.w[(int)Global.LANGUAGE,12,0];
+		GameObject.Find("wnd0_txt").GetComponent<UnityEngine.UI.Text>().text =	L.w[Global.LANGUAGE,12,0];
 		}else {
-		GameObject.Find("wnd0_txt").GetComponent<UnityEngine.UI.Text>().text =	L.w[(int)Global.LANGUAGE,12,1]+" "+cnt.ToString()+L.w[(int)Global.LANGUAGE,12,2];	
+		GameObject.Find("wnd0_txt").GetComponent<UnityEngine.UI.Text>().text =	L.w[Global.LANGUAGE,12,1]+" "+cnt.ToString()+L.w[Global.LANGUAGE,12,2];	
 		}
 		GameObject.Find("wnd"+cnt.ToString()+"_txt").GetComponent<UnityEngine.UI.Text>().color	=	Color.yellow;
 		GameObject.Find("1wnd"+cnt.ToString()+"_txt").GetComponent<UnityEngine.UI.Text>().color	=	Color.yellow;
 		GameObject.Find("2wnd"+cnt.ToString()+"_txt").GetComponent<UnityEngine.UI.Text>().color	=	Color.yellow;
 		}
 		GameObject.Find("wnd"+cnt.ToString()+"_txt").GetComponent<UnityEngine.UI.Text>().text 	=	cnt.ToString()+". "+man.name;
-		GameObject.Find("1wnd"+cnt.ToString()+"_txt").GetComponent<UnityEngine.UI.Text>().text 	=	man.fishcnt+" "+L.w[(int)Global.LANGUAGE,12,14];
+		GameObject.Find("1wnd"+cnt.ToString()+"_txt").GetComponent<UnityEngine.UI.Text>().text 	=	man.fishcnt+" "+L.w[Global.LANGUAGE,12,14];
 		if(Global.LANGUAGE==2){
-		GameObject.Find("2wnd"+cnt.ToString()+"_txt").GetComponent<UnityEngine.UI.Text>().text 	=	float.Parse(((float)man.fishmass*2.2f/100f).ToString("0.##"))+" "+L.w[(int)Global.LANGUAGE,12,15];
+		GameObject.Find("2wnd"+cnt.ToString()+"_txt").GetComponent<UnityEngine.UI.Text>().text 	=	float.Parse((man.fishmass*2.2f/100f).ToString("0.##"))+" "+L.w[Global.LANGUAGE,12,15];
 		}else {
-		GameObject.Find("2wnd"+cnt.ToString()+"_txt").GetComponent<UnityEngine.UI.Text>().text 	=	float.Parse((((float)man.fishmass/100f)).ToString("0.##"))+" "+L.w[(int)Global.LANGUAGE,12,15];
+		GameObject.Find("2wnd"+cnt.ToString()+"_txt").GetComponent<UnityEngine.UI.Text>().text 	=	float.Parse((man.fishmass/100f).ToString("0.##"))+" "+L.w[Global.LANGUAGE,12,15];
 			
 		}
 		
 		cnt--;
 		}
 		else{
-		GameObject.Find("wnd0_txt").GetComponent<UnityEngine.UI.Text>().text =	L.w[(int)Global.LANGUAGE,12,17];
+		GameObject.Find("wnd0_txt").GetComponent<UnityEngine.UI.Text>().text =	L.w[Global.LANGUAGE,12,17];
 		}
-		GameObject.Find("btnResultText").GetComponent<UnityEngine.UI.Text>().text =	L.w[(int)Global.LANGUAGE,12,16];
+		GameObject.Find("btnResultText").GetComponent<UnityEngine.UI.Text>().text =	L.w[Global.LANGUAGE,12,16];
 	}
 	public void ClsResult (){
 		wnd.SetActive(false);

@@ -5,6 +5,6 @@ public class btn_menu : MonoBehaviour {
 	private lng ln;
 
 	private void Start () {
-		ln = UnityEngine.Object.FindObjectOfType<lng>();
+		ln = FindObjectOfType<lng>();
 	}
 }
