@@ -37,8 +37,8 @@ public class AdmobUIManagerNEW : MonoBehaviour, IInterstitialAdListener, IBanner
 
 		UserSettings settings = new UserSettings ();
 		settings.setAge(25).setGender (UserSettings.Gender.OTHER).setUserId("best_user_ever");
-		AppodealAds.Unity.Api.Appodeal.disableNetwork ("appnext");
-		AppodealAds.Unity.Api.Appodeal.disableNetwork ("amazon_ads", Appodeal.BANNER);
+		Appodeal.disableNetwork ("appnext");
+		Appodeal.disableNetwork ("amazon_ads", Appodeal.BANNER);
 
 		//Also in the case of Android you may not ask about permissions to access geoposition
 		//and write on the sd-card

@@ -218,7 +218,7 @@ public class shop : MonoBehaviour {
 
 	void ShowThanks (string str){
 		wnd01.SetActive(true);
-		GameObject.Find("btnResultText").GetComponent<UnityEngine.UI.Text>().text	=	FindObjectOfType<lng>().L.w[(int)Global.LANGUAGE,48,1];
+		GameObject.Find("btnResultText").GetComponent<Text>().text	=	FindObjectOfType<lng>().L.w[Global.LANGUAGE,48,1];
 		GameObject.Find("ttl_wnd0").GetComponent<Text>().text				=	FindObjectOfType<lng>().L.w[Global.LANGUAGE,49,34];
 		GameObject.Find("wnd0_txt2").GetComponent<Text>().text				=	FindObjectOfType<lng>().L.w[Global.LANGUAGE,49,35]+str;		
 	}

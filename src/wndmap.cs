@@ -55,7 +55,7 @@ private levels lv;
     }
 	public void SetEnemyPos(){
 		int i=0;
-			GameObject e = Instantiate<GameObject>(GameObject.Find("img_helic"));
+			GameObject e = Instantiate(GameObject.Find("img_helic"));
 			e.GetComponent<Image>().enabled=true;
 			e.transform.parent=GameObject.Find("img_map").transform;
 			e.name=e.name+" "+i;
@@ -82,7 +82,7 @@ private levels lv;
 	}
 	public void SetHouses(){
 		 for(int i=0; i<l; i++){
-			GameObject e = Instantiate<GameObject>(GameObject.Find("img_enemy1"));
+			GameObject e = Instantiate(GameObject.Find("img_enemy1"));
 			e.GetComponent<Image>().enabled=true;
 			e.transform.parent=GameObject.Find("img_map").transform;
 			e.name=e.name+" "+i;
@@ -105,9 +105,9 @@ private levels lv;
 				// of 0 taken as 1; with hrad 100, i 1 and ds 0.25 the point is (327.0, 0, 196.2) or,
 				// with even odds, (196.2, 0, 327.0).
 				float z=Mathf.Pow(270+lv.hrad*i,2)/2;
-				float ds=Mathf.Max(1,UnityEngine.Random.Range(3*i,3*(i+1)));
+				float ds=Mathf.Max(1,Random.Range(3*i,3*(i+1)));
 					ds=1/ds;
-				if(UnityEngine.Random.Range(0,10)>4)
+				if(Random.Range(0,10)>4)
 				{
 					GameObject.Find("Lvl1").transform.position=new Vector3(Mathf.Sqrt(z)+ds*Mathf.Sqrt(z),0,Mathf.Sqrt(z)-ds*Mathf.Sqrt(z));
 				}
