@@ -405,28 +405,28 @@ public class btn_main : MonoBehaviour {
 		{
 			Global.AllowLevel = 1;
 		}
-		GameObject[] shops = GameObject.FindGameObjectsWithTag("shop").OrderBy(go => go.name).ToArray();
-		GameObject[] cars = GameObject.FindGameObjectsWithTag("img_car").OrderBy(go => go.name).ToArray();
-		if (shops.Length > 0)
+		GameObject[] lakeButtons = GameObject.FindGameObjectsWithTag("shop").OrderBy(go => go.name).ToArray();
+		GameObject[] locks = GameObject.FindGameObjectsWithTag("img_car").OrderBy(go => go.name).ToArray();
+		if (lakeButtons.Length > 0)
 		{
 			for (int i = Global.AllowLevel; i < 7; i++)
 			{
-				if (i < shops.Length && shops[i].GetComponent<Button>() != null && Global.MONEY < level_cost[i])
+				if (i < lakeButtons.Length && lakeButtons[i].GetComponent<Button>() != null && Global.MONEY < level_cost[i])
 				{
-					shops[i].GetComponent<Button>().interactable = false;
-					cars[i - 1].GetComponent<Image>().enabled = true;
+					lakeButtons[i].GetComponent<Button>().interactable = false;
+					locks[i - 1].GetComponent<Image>().enabled = true;
 				}
 			}
 		}
-		if (cars.Length > 0)
+		if (locks.Length > 0)
 		{
 			for (int j = Global.AllowLevel - 1; j < 6; j++)
 			{
-				if (j < cars.Length && cars[j].GetComponent<Image>() != null)
+				if (j < locks.Length && locks[j].GetComponent<Image>() != null)
 				{
-					Color color = cars[j].GetComponent<Image>().color;
+					Color color = locks[j].GetComponent<Image>().color;
 					color.a = 0.6f;
-					cars[j].GetComponent<Image>().color = color;
+					locks[j].GetComponent<Image>().color = color;
 				}
 			}
 		}
