@@ -51,13 +51,15 @@ static class Kit
 		e?.Invoke(new GooglePurchase { productId = productId });
 	}
 
-	// The stored earliest next-show time lies three minutes before the clock's, across the hour too.
-	public static void AdDue()
+	/// <summary>Stores the earliest next-show time as a minute that many minutes before the clock's, across the hour too.</summary>
+	public static void NextShow(int minutesAgo, int sec)
 	{
-		DateTime n = DateTime.Now;
-		PlayerPrefs.SetInt("amin", (n.Minute + 57) % 60);
-		PlayerPrefs.SetInt("asec", n.Second);
+		PlayerPrefs.SetInt("amin", (DateTime.Now.Minute - minutesAgo + 60) % 60);
+		PlayerPrefs.SetInt("asec", sec);
 	}
+
+	// An ad is due: the stored next-show time lies three minutes before the clock's.
+	public static void AdDue() => NextShow(3, DateTime.Now.Second);
 
 	public static AudioSource Sound(GameObject g, float seconds = 1)
 	{

@@ -126,12 +126,6 @@ public class OptionsAdsTests
 
 	static int Ahead() => (PlayerPrefs.GetInt("amin") * 60 + PlayerPrefs.GetInt("asec") - DateTime.Now.Minute * 60 - DateTime.Now.Second + 3600) % 3600;
 
-	static void NextShow(int minutesAgo, int sec)
-	{
-		PlayerPrefs.SetInt("amin", (DateTime.Now.Minute - minutesAgo + 60) % 60);
-		PlayerPrefs.SetInt("asec", sec);
-	}
-
 	[Fact]
 	public void AdsShownAfterStoredTimeThenFallbackLeads()
 	{
@@ -141,9 +135,9 @@ public class OptionsAdsTests
 		Assert.Equal(1, Global.ads);
 		Assert.Equal((float)DateTime.Now.Day, PlayerPrefs.GetFloat("last_day"));
 		Assert.True(Appodeal.isLoaded(Appodeal.INTERSTITIAL));
-		NextShow(0, 99);
+		Kit.NextShow(0, 99);
 		Assert.False(a.isAdsShow());
-		NextShow(1, 0);
+		Kit.NextShow(1, 0);
 		Assert.True(a.isAdsShow());
 
 		a.ShowAds();
